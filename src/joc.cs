@@ -378,6 +378,10 @@ public class joc : MonoBehaviour
 						atins1.rigidbody.isKinematic = true;
 						t1 = hit.collider.gameObject.transform.position;
 					}
+					else if (hit.collider != null && hit.collider.name == "OK")
+					{
+						StartCoroutine_Auto(obiective_back());
+					}
 				}
 			}
 		}
@@ -1159,6 +1163,7 @@ public class joc : MonoBehaviour
 			if (Obiectiv.transform.position.x <= -7)
 			{
 				Destroy(Obiectiv);
+				break;
 			}
 		}
 	}

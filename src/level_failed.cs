@@ -22,8 +22,7 @@ public class level_failed : MonoBehaviour {
 		if(Physics.Raycast(ray,out hit)){
 			if(hit.collider.name.Equals("Retry")){
 				if (PlayerPrefs.GetInt("SUNETE") == 1)AudioSource.PlayClipAtPoint(sunet_buton,new Vector3(0,0,0));
-				// Unlike the won screen, Retry here restarts game music even when MUZICA is 0.
-				if(GameObject.Find("Ambianta")){GameObject.Find("Ambianta").audio.clip = ambianta_joc;
+				if (PlayerPrefs.GetInt("MUZICA") == 1) if(GameObject.Find("Ambianta")){GameObject.Find("Ambianta").audio.clip = ambianta_joc;
 				GameObject.Find("Ambianta").audio.Play();}
 				Application.LoadLevel(Application.loadedLevel);}
 			if(hit.collider.name.Equals("Quit")){
