@@ -124,7 +124,7 @@ namespace UnityEngine
 		{
 			o.destroyed = true;
 			objects.Remove(o);
-			foreach (GameObject child in objects.Where(c => c.transform.parent != null && c.transform.parent.gameObject == o).ToList()) Remove(child);
+			foreach (GameObject child in objects.Where(c => (object)c.transform.parent != null && ReferenceEquals(c.transform.parent.gameObject, o)).ToList()) Remove(child);
 		}
 	}
 

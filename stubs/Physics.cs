@@ -87,20 +87,25 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			Collider[] colliders = Active();
+			Bounds[] boxes = colliders.Select(c => c.bounds).ToArray();
 			foreach (Rigidbody body in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.rigidbody).Where(r => r != null && !r.isKinematic).ToList())
 			{
 				if (body.useGravity) body.velocity.y -= 9.81f * Engine.dt;
 				body.velocity += body.force * Engine.dt;
 				body.force = Vector3.zero;
 				body.transform.position += body.velocity * Engine.dt;
-				if (body.collider == null) continue;
-				Bounds own = body.collider.bounds;
-				Bounds[] below = colliders.Where(c => c.gameObject != body.gameObject).Select(c => c.bounds).Where(b => b.center.y < own.center.y && own.Overlaps(b)).ToArray();
-				if (below.Length == 0) continue;
+				int own = System.Array.IndexOf(colliders, body.collider);
+				if (own < 0) continue;
+				Bounds box = boxes[own] = colliders[own].bounds;
+				float top = float.MinValue;
+				for (int i = 0; i < boxes.Length; i++)
+					if (i != own && boxes[i].center.y < box.center.y && box.Overlaps(boxes[i])) top = System.Math.Max(top, boxes[i].center.y + boxes[i].extents.y);
+				if (top == float.MinValue) continue;
 				Vector3 at = body.transform.position;
-				at.y = below.Max(b => b.center.y + b.extents.y) + own.extents.y;
+				at.y = top + box.extents.y;
 				body.transform.position = at;
 				body.velocity.y = 0;
+				boxes[own] = colliders[own].bounds;
 			}
 		}
 	}
