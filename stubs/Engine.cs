@@ -18,7 +18,7 @@ namespace UnityEngine
 			public double at;
 		}
 
-		public const float dt = 0.02f;
+		internal const float dt = 0.02f;
 		// Builds the objects of a build index; the host hands it in.
 		public static Action<int> sceneTable;
 		public static bool quit;

@@ -31,6 +31,9 @@ public class GameTests : Play
 		return null;
 	}
 
+	// How many pieces of each type were cleared.
+	static int[] Cleared(joc g) { return (int[])typeof(joc).GetField("preferat", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(g); }
+
 	static void Drag(bool run)
 	{
 		int[] cells = Swap(Game(), run);
@@ -68,7 +71,8 @@ public class GameTests : Play
 	[Fact]
 	public void ASwapThatLinesUpThreeScoresAndRefills()
 	{
-		Start(4, Level + ";MISCARI=10;WEEDS=48");
+		// With this seed the first run found is of type 3, the bonus type.
+		Start(4, Level + ";MISCARI=10;WEEDS=48;BONUS=3");
 		Run("wait 0.5");
 		joc g = Game();
 		Vector3 at = g.matrice[0, 0].transform.position;
@@ -80,10 +84,13 @@ public class GameTests : Play
 		Assert.Equal(10, g.miscari);
 		Drag(true);
 		Run("wait 2");
-		Assert.True(g.scor >= 60);
+		int[] cleared = Cleared(g);
+		Assert.True(cleared[3] > 0);
+		Assert.Equal(20 * cleared.Sum() + 40 * cleared[3], g.scor);
 		Assert.Equal(g.scor.ToString(), Text(Find("Text_scor")));
 		Assert.Equal(9, g.miscari);
-		Assert.Equal(48 - g.scor / 20, g.ierburi);
+		Assert.Equal(48 - cleared.Sum(), g.ierburi);
+		Assert.Equal(g.ierburi, GameObject.FindObjectsOfType(typeof(GameObject)).Count(o => o.name == "buruiana(Clone)"));
 		Assert.True(g.gata);
 		Assert.False(HasRun(g.m));
 		for (int i = 0; i < 48; i++) Assert.Equal(i.ToString(), g.matrice[i / 8, i % 8].name);
@@ -221,7 +228,7 @@ public class GameTests : Play
 	public void FructPreferatBreaksTiesToTheLowestType()
 	{
 		Start(4, Level);
-		typeof(joc).GetField("preferat", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Game(), new int[] { 2, 5, 1, 5 });
+		new int[] { 2, 5, 1, 5 }.CopyTo(Cleared(Game()), 0);
 		Assert.Equal(1, Game().fruct_preferat());
 	}
 

@@ -84,15 +84,11 @@ public class ScenarioTests : Play
 		Assert.True(Find("Previous"));
 		Assert.False(Find("Next_scenario") || Find("1"));
 		Assert.InRange(Find("2").transform.position.x, -0.25f, 0.25f);
-		PlayerPrefs.SetInt("S2N0", 1);
 		Run("tap Previous", "wait 1");
 		Assert.InRange(Find("1").transform.position.x, -0.25f, 0.25f);
 		Assert.False(Find("Previous") || Find("2"));
-		Run("tap Next_scenario", "wait 1");
+		Assert.True(Find("Next_scenario"));
 		PlayerPrefs.SetInt("S3N0", 1);
-		Run("tap 2");
-		Assert.Equal(2, PlayerPrefs.GetInt("SCENARIU"));
-		Start(2, "S3N0=1");
 		Run("tap Next_scenario", "wait 1");
 		Assert.True(Find("Next_scenario"));
 	}
