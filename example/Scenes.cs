@@ -46,10 +46,10 @@ public static class Scenes
 		else if (level == 3)
 		{
 			for (int i = 1; i <= 35; i++) Show(i.ToString(), (i - 1) % 5 - 2, (i - 1) / 5 - 3, 0);
-			GameObject map = Make("Harta", 0, 0, 0);
-			map.AddComponent<AudioSource>();
-			Script<next_nivel>(map).Animatie = Make("Animatie", 0, 0, -5);
-			GameObject.Find("Animatie").SetActive(false);
+			next_nivel map = Script<next_nivel>(Make("Harta", 0, 0, 0));
+			map.gameObject.AddComponent<AudioSource>();
+			map.Animatie = Make("Animatie", 0, 0, -5);
+			map.Animatie.SetActive(false);
 		}
 		else if (level == 4)
 		{
