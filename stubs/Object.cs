@@ -103,7 +103,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
 		public Collider collider { get { return gameObject.collider; } }
 		public AudioSource audio { get { return gameObject.audio; } }
-		public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
 		public Camera camera { get { return gameObject.camera; } }
 
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
