@@ -16,8 +16,8 @@ public class level_complete : MonoBehaviour {
 	void Update()
 	{
 		if(Input.GetKeyDown(KeyCode.Escape)){
-			GameObject.Find("Ambianta").audio.clip = ambianta_meniu;
-			GameObject.Find("Ambianta").audio.Play();
+			if (PlayerPrefs.GetInt("MUZICA") == 1){GameObject.Find("Ambianta").audio.clip = ambianta_meniu;
+			GameObject.Find("Ambianta").audio.Play();}
 			if(GameObject.Find("Admob")) GameObject.Find("Admob").SendMessage("HideBanner");
 			// Scene 1 is the main menu in both result screens and in the menu's Play path.
 			Application.LoadLevel(1);}

@@ -13,8 +13,8 @@ public class level_failed : MonoBehaviour {
 	void Update()
 	{
 		if(Input.GetKeyDown(KeyCode.Escape)){
-			GameObject.Find("Ambianta").audio.clip = ambianta_meniu;
-			GameObject.Find("Ambianta").audio.Play();
+			if (PlayerPrefs.GetInt("MUZICA") == 1) if(GameObject.Find("Ambianta")){GameObject.Find("Ambianta").audio.clip = ambianta_meniu;
+			GameObject.Find("Ambianta").audio.Play();}
 			if(GameObject.Find("Admob")) GameObject.Find("Admob").SendMessage("HideBanner");
 			Application.LoadLevel(1);}
 	if(Input.GetMouseButtonDown(0)) { 

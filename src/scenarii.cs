@@ -38,6 +38,7 @@ public class scenarii : MonoBehaviour {
 					// The buttons stay hidden while the pages slide so they cannot be clicked
 					// again mid-slide.
 					Next_scenario.SetActive(false);
+					Previous.SetActive(false);
 					if (PlayerPrefs.GetInt("SUNETE")==1)
 						AudioSource.PlayClipAtPoint(sunet_buton, new Vector3 (0,0,0));	
 					// The next page must exist in Scenarii. The Next button is only shown when a
@@ -50,6 +51,7 @@ public class scenarii : MonoBehaviour {
 					scenariu_selectat++;
 				}else if(hit.collider.name.Equals("Previous")){
 					Previous.SetActive(false);
+					Next_scenario.SetActive(false);
 					if (PlayerPrefs.GetInt("SUNETE")==1)
 						AudioSource.PlayClipAtPoint(sunet_buton, new Vector3 (0,0,0));	
 					Scenarii[scenariu_selectat-1].SetActive(true);				

@@ -166,9 +166,10 @@ public class GameTests : Play
 		Run("tap Quit");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Contains("banner hidden", output.ToString());
-		Start(4, "TIMP=1");
+		Start(4, "TIMP=1;MUZICA=0");
 		Run("wait 1.5", "key Escape");
 		Assert.Equal(1, Application.loadedLevel);
+		Assert.False(Find("Ambianta").audio.isPlaying);
 	}
 
 	[Fact]
