@@ -7,7 +7,8 @@ namespace UnityEngine
 	{
 		public const float width = 480, height = 800;
 		public bool orthographic;
-		public float orthographicSize = 5, fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000;
+		public float orthographicSize = 5;
+		float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000;
 		bool projectionSet;
 		Matrix4x4 projection;
 

@@ -23,7 +23,7 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-		public float magnitude { get { return (float)System.Math.Sqrt(Dot(this, this)); } }
+		internal float magnitude { get { return (float)System.Math.Sqrt(Dot(this, this)); } }
 		public Vector3 normalized { get { return magnitude > 1e-5f ? this / magnitude : zero; } }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
