@@ -175,11 +175,11 @@ public class joc : MonoBehaviour
 	public virtual IEnumerator Start()
 	{
 		// SCENARIU counts from 1, while the array counts from 0.
-		Peisaj.renderer.material.mainTexture = (peisaje[(PlayerPrefs.GetInt("SCENARIU") - 1)] as Texture);
+		Peisaj.renderer.material.mainTexture = peisaje[PlayerPrefs.GetInt("SCENARIU") - 1];
 		if (PlayerPrefs.HasKey("BONUS"))
 		{
 			Scor_bonus.SetActive(true);
-			Fruct_bonus.renderer.material.mainTexture = (texturi[PlayerPrefs.GetInt("BONUS")] as Texture);
+			Fruct_bonus.renderer.material.mainTexture = texturi[PlayerPrefs.GetInt("BONUS")];
 			fruct_bonus = PlayerPrefs.GetInt("BONUS");
 		}
 		conditie_cos = PlayerPrefs.GetInt("COS");
@@ -195,7 +195,7 @@ public class joc : MonoBehaviour
 		if (conditie_miscari > 0)
 		{
 			Miscari.SetActive(true);
-			((Component)Text_miscari.GetComponent(typeof(TextMesh)) as TextMesh).text = conditie_miscari.ToString();
+			(Text_miscari.GetComponent(typeof(TextMesh)) as TextMesh).text = conditie_miscari.ToString();
 			miscari = conditie_miscari;
 		}
 		if (conditie_timp > 0)
@@ -223,12 +223,12 @@ public class joc : MonoBehaviour
 			s = l - 1;
 		}
 		// Each type has a pool of s*s pieces; for a 7x8 board s is 7, so there are 49 per type.
-		fruct0 = (System.Array.CreateInstance(typeof(GameObject), new int[]{s, s}) as GameObject[,]);
-		fruct1 = (System.Array.CreateInstance(typeof(GameObject), new int[]{s, s}) as GameObject[,]);
-		fruct2 = (System.Array.CreateInstance(typeof(GameObject), new int[]{s, s}) as GameObject[,]);
-		fruct3 = (System.Array.CreateInstance(typeof(GameObject), new int[]{s, s}) as GameObject[,]);
-		mark = (System.Array.CreateInstance(typeof(int), new int[]{l, c}) as int[,]);
-		matrice = (System.Array.CreateInstance(typeof(GameObject), new int[]{l, c}) as GameObject[,]);
+		fruct0 = new GameObject[s, s];
+		fruct1 = new GameObject[s, s];
+		fruct2 = new GameObject[s, s];
+		fruct3 = new GameObject[s, s];
+		mark = new int[l, c];
+		matrice = new GameObject[l, c];
 		Vector3 v = new Vector3(1f, 1f, 10f);
 		// Viewport x=1 at depth 10 is the right edge; dividing by 4 makes eight cells span the
 		// width when the camera is centred on x=0.
@@ -262,9 +262,9 @@ public class joc : MonoBehaviour
 				fruct3[i, j] = (Instantiate(fructe[3], new Vector3(j * latura, 20 + i, 0f), Quaternion.identity) as GameObject);
 			}
 		}
-		p1 = (System.Array.CreateInstance(typeof(GameObject), new int[]{l, c}) as GameObject[,]);
-		p2 = (System.Array.CreateInstance(typeof(GameObject), new int[]{l, c}) as GameObject[,]);
-		m = (System.Array.CreateInstance(typeof(int), new int[]{l, c}) as int[,]);
+		p1 = new GameObject[l, c];
+		p2 = new GameObject[l, c];
+		m = new int[l, c];
 		contor = new int[c];
 		for (int i1 = 0; i1 < l; i1 += 1)
 		{
@@ -323,11 +323,9 @@ public class joc : MonoBehaviour
 			Level_failed.renderer.material.SetColor("_Color", new Color(0.54901963f, 0.54901963f, 0.54901963f, 1f));
 			if (PlayerPrefs.GetInt("SUNETE") != 0)
 			{
-				((Component)this).audio.PlayOneShot(sunet_level_failed);
+				audio.PlayOneShot(sunet_level_failed);
 			}
-			joc j = null;
-			j = ((joc)((Component)this).GetComponent(typeof(joc)) as joc);
-			((Behaviour)j).enabled = false;
+			((joc)GetComponent(typeof(joc))).enabled = false;
 		}
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
@@ -410,7 +408,7 @@ public class joc : MonoBehaviour
 					{
 						if (PlayerPrefs.GetInt("SUNETE") != 0)
 						{
-							((Component)this).audio.PlayOneShot(sunet_schimba_inapoi);
+							audio.PlayOneShot(sunet_schimba_inapoi);
 						}
 						// Swapping the targets sends both pieces back; nuebun marks that they are
 						// returning.
@@ -446,7 +444,7 @@ public class joc : MonoBehaviour
 					{
 						if (PlayerPrefs.GetInt("SUNETE") != 0)
 						{
-							((Component)this).audio.PlayOneShot(sunet_schimba);
+							audio.PlayOneShot(sunet_schimba);
 						}
 						atins2 = hit.collider.gameObject;
 						atins2.rigidbody.isKinematic = true;
@@ -521,32 +519,32 @@ public class joc : MonoBehaviour
 		UnityScript.Lang.Array p1 = new UnityScript.Lang.Array();
 		if (nr0 == true)
 		{
-			p1.Add((n0 as System.Object));
+			p1.Add(n0);
 		}
 		if (nr1 == true)
 		{
-			p1.Add((n1 as System.Object));
+			p1.Add(n1);
 		}
 		if (nr2 == true)
 		{
-			p1.Add((n2 as System.Object));
+			p1.Add(n2);
 		}
 		if (nr3 == true)
 		{
-			p1.Add((n3 as System.Object));
+			p1.Add(n3);
 		}
 		UnityScript.Lang.Array v = new UnityScript.Lang.Array();
-		v.Add((0 as System.Object));
-		v.Add((1 as System.Object));
-		v.Add((2 as System.Object));
-		v.Add((3 as System.Object));
+		v.Add(0);
+		v.Add(1);
+		v.Add(2);
+		v.Add(3);
 		for (int i = 0; i < v.length; i += 1)
 		{
 			for (int j = 0; j < p1.length; j += 1)
 			{
 				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(v[i], p1[j]))
 				{
-					v[i] = (-1 as System.Object);
+					v[i] = -1;
 				}
 			}
 		}
@@ -554,9 +552,9 @@ public class joc : MonoBehaviour
 		UnityScript.Lang.Array t1 = new UnityScript.Lang.Array();
 		for (int i1 = 0; i1 < v.length; i1 += 1)
 		{
-			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(v[i1], (-1 as System.Object)))
+			if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(v[i1], -1))
 			{
-				t1.Add((v[i1] as System.Object));
+				t1.Add(v[i1]);
 			}
 		}
 		return Boo.Lang.Runtime.RuntimeServices.UnboxInt32(t1[UnityEngine.Random.Range(0, t1.length)]);
@@ -618,13 +616,13 @@ public class joc : MonoBehaviour
 		{
 			if (PlayerPrefs.GetInt("SUNETE") != 0)
 			{
-				((Component)this).audio.PlayOneShot(sunet_splash);
+				audio.PlayOneShot(sunet_splash);
 			}
 			if (conditie_miscari > 0)
 			{
 				// Only a swap that clears something costs a move.
 				miscari -= 1;
-				((Component)Text_miscari.GetComponent(typeof(TextMesh)) as TextMesh).text = miscari.ToString();
+				(Text_miscari.GetComponent(typeof(TextMesh)) as TextMesh).text = miscari.ToString();
 			}
 			StartCoroutine_Auto(distruge());
 		}
@@ -658,7 +656,7 @@ public class joc : MonoBehaviour
 		{
 			if (PlayerPrefs.GetInt("SUNETE") != 0)
 			{
-				((Component)this).audio.PlayOneShot(sunet_splash2);
+				audio.PlayOneShot(sunet_splash2);
 			}
 			gata = false;
 			StartCoroutine_Auto(distruge());
@@ -709,19 +707,19 @@ public class joc : MonoBehaviour
 						Destroy(Particle_buruieni[i * c + j2], 2f);
 						if (PlayerPrefs.GetInt("SUNETE") != 0)
 						{
-							((Component)this).audio.PlayOneShot(weed_cut);
+							audio.PlayOneShot(weed_cut);
 						}
 						ierburi -= 1;
 					}
 				}
 			}
 		}
-		((Component)Text_scor.GetComponent(typeof(TextMesh)) as TextMesh).text = scor.ToString();
+		(Text_scor.GetComponent(typeof(TextMesh)) as TextMesh).text = scor.ToString();
 		// The goal check runs once per clearing step, so every cascade counts toward the basket.
 		if (!verifica_completat() && game_failed == false)
 		{
 			// A fresh array clears every flag before the next scan.
-			mark = (System.Array.CreateInstance(typeof(int), new int[]{l, c}) as int[,]);
+			mark = new int[l, c];
 			yield return refill();
 			yield return umple();
 			// The delay lets new pieces fall into place before the cascade check.
@@ -1022,7 +1020,7 @@ public class joc : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator cos_plin()
 	{
-		((Component)Cos.renderer as Renderer).renderer.material.SetTexture("_MainTex", (img_cos_plin as Texture));
+		Cos.renderer.material.SetTexture("_MainTex", img_cos_plin);
 		float cosx = Cos.transform.position.x;
 		bool sem = true;
 		for (; ; )
@@ -1032,7 +1030,7 @@ public class joc : MonoBehaviour
 				if (Cos.transform.position.x >= 5)
 				{
 					sem = false;
-					((Component)Cos.renderer as Renderer).renderer.material.SetTexture("_MainTex", (img_cos_gol as Texture));
+					Cos.renderer.material.SetTexture("_MainTex", img_cos_gol);
 				}
 				else
 				{
@@ -1063,16 +1061,16 @@ public class joc : MonoBehaviour
 		yield return clear();
 		// The best-score key is built from scenario and level; scenario 2, level 5 gives
 		// "S2N5SCOR".
-		if (PlayerPrefs.GetInt(System.Convert.ToString(System.Convert.ToString(System.Convert.ToString(System.Convert.ToString("S", System.Globalization.CultureInfo.InvariantCulture) + PlayerPrefs.GetInt("SCENARIU"), System.Globalization.CultureInfo.InvariantCulture) + "N", System.Globalization.CultureInfo.InvariantCulture) + PlayerPrefs.GetInt("NIVEL"), System.Globalization.CultureInfo.InvariantCulture) + "SCOR") < scor)
+		if (PlayerPrefs.GetInt("S" + PlayerPrefs.GetInt("SCENARIU") + "N" + PlayerPrefs.GetInt("NIVEL") + "SCOR") < scor)
 		{
-			PlayerPrefs.SetInt(System.Convert.ToString(System.Convert.ToString(System.Convert.ToString(System.Convert.ToString("S", System.Globalization.CultureInfo.InvariantCulture) + PlayerPrefs.GetInt("SCENARIU"), System.Globalization.CultureInfo.InvariantCulture) + "N", System.Globalization.CultureInfo.InvariantCulture) + PlayerPrefs.GetInt("NIVEL"), System.Globalization.CultureInfo.InvariantCulture) + "SCOR", scor);
+			PlayerPrefs.SetInt("S" + PlayerPrefs.GetInt("SCENARIU") + "N" + PlayerPrefs.GetInt("NIVEL") + "SCOR", scor);
 			PlayerPrefs.Save();
 		}
 		Level_completed.SetActive(true);
 		Level_completed.renderer.material.SetColor("_Color", new Color(0.54901963f, 0.54901963f, 0.54901963f, 1f));
-		((Component)Text_scor_completed.GetComponent(typeof(TextMesh)) as TextMesh).text = "Score: " + scor.ToString();
-		((Component)Text_best_score.GetComponent(typeof(TextMesh)) as TextMesh).text = "Your best: " + PlayerPrefs.GetInt(System.Convert.ToString(System.Convert.ToString(System.Convert.ToString(System.Convert.ToString("S", System.Globalization.CultureInfo.InvariantCulture) + PlayerPrefs.GetInt("SCENARIU"), System.Globalization.CultureInfo.InvariantCulture) + "N", System.Globalization.CultureInfo.InvariantCulture) + PlayerPrefs.GetInt("NIVEL"), System.Globalization.CultureInfo.InvariantCulture) + "SCOR");
-		Fruct_preferat.renderer.material.mainTexture = (texturi[fruct_preferat()] as Texture);
+		(Text_scor_completed.GetComponent(typeof(TextMesh)) as TextMesh).text = "Score: " + scor.ToString();
+		(Text_best_score.GetComponent(typeof(TextMesh)) as TextMesh).text = "Your best: " + PlayerPrefs.GetInt("S" + PlayerPrefs.GetInt("SCENARIU") + "N" + PlayerPrefs.GetInt("NIVEL") + "SCOR");
+		Fruct_preferat.renderer.material.mainTexture = texturi[fruct_preferat()];
 		PlayerPrefs.SetInt("BONUS", fruct_preferat());
 		if (Ambianta != null)
 		{
@@ -1080,9 +1078,7 @@ public class joc : MonoBehaviour
 			Ambianta.audio.Play();
 		}
 		PlayerPrefs.Save();
-		joc j = null;
-		j = ((joc)((Component)this).GetComponent(typeof(joc)) as joc);
-		((Behaviour)j).enabled = false;
+		((joc)GetComponent(typeof(joc))).enabled = false;
 	}
 
 	/// <summary>
@@ -1122,10 +1118,10 @@ public class joc : MonoBehaviour
 			Obiectiv.transform.localScale = scale;
 		}
 		Obiectiv.renderer.material.SetColor("_Color", new Color(0.54901963f, 0.54901963f, 0.54901963f, 1f));
-		((Component)Text_obiectiv.GetComponent(typeof(TextMesh)) as TextMesh).text = PlayerPrefs.GetString("OBIECTIV");
+		(Text_obiectiv.GetComponent(typeof(TextMesh)) as TextMesh).text = PlayerPrefs.GetString("OBIECTIV");
 		if (PlayerPrefs.GetInt("SUNETE") != 0)
 		{
-			((Component)this).audio.PlayOneShot(sunet_schimba);
+			audio.PlayOneShot(sunet_schimba);
 		}
 		for (; ; )
 		{
@@ -1151,7 +1147,7 @@ public class joc : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("SUNETE") != 0)
 		{
-			((Component)this).audio.PlayOneShot(sunet_schimba_inapoi);
+			audio.PlayOneShot(sunet_schimba_inapoi);
 		}
 		for (; ; )
 		{
@@ -1199,10 +1195,10 @@ public class joc : MonoBehaviour
 				animatie_cos_plin.Play();
 				if (PlayerPrefs.GetInt("SUNETE") == 1)
 				{
-					((Component)this).audio.PlayOneShot(sunet_cos_plin);
+					audio.PlayOneShot(sunet_cos_plin);
 				}
 				puncte = 0;
-				((Component)Cos.renderer as Renderer).renderer.material.SetTexture("_MainTex", (img_cos_plin as Texture));
+				Cos.renderer.material.SetTexture("_MainTex", img_cos_plin);
 				poti_sa_trec = true;
 				(Text_level_completed.renderer.GetComponent(typeof(TextMesh)) as TextMesh).text = "You filled\nup the basket!";
 			}
@@ -1210,7 +1206,7 @@ public class joc : MonoBehaviour
 			{
 				if (PlayerPrefs.GetInt("SUNETE") != 0)
 				{
-					((Component)this).audio.PlayOneShot(sunet_cos_plin);
+					audio.PlayOneShot(sunet_cos_plin);
 				}
 				StartCoroutine_Auto(cos_plin());
 				puncte = 0;
@@ -1371,8 +1367,8 @@ public class joc : MonoBehaviour
 		{
 			for (j2 = 0; j2 < c; j2 += 1)
 			{
-				weeds.Add((0 as System.Object));
-				lista.Add((i * c + j2 as System.Object));
+				weeds.Add(0);
+				lista.Add(i * c + j2);
 				locuri_weeds[i * c + j2] = null;
 				Particle_buruieni[i * c + j2] = null;
 			}
@@ -1383,7 +1379,7 @@ public class joc : MonoBehaviour
 			poz = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(lista[idx]);
 			locuri_weeds[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(lista[idx])] = (Instantiate(fructe[4], new Vector3(matrice[poz / c, poz - (poz / c * c)].transform.position.x, matrice[poz / c, poz - (poz / c * c)].transform.position.y, matrice[poz / c, poz - (poz / c * c)].transform.position.z - 0.1f), Quaternion.identity) as GameObject);
 			Particle_buruieni[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(lista[idx])] = (Instantiate(P_buruieni, new Vector3(matrice[poz / c, poz - (poz / c * c)].transform.position.x, matrice[poz / c, poz - (poz / c * c)].transform.position.y, matrice[poz / c, poz - (poz / c * c)].transform.position.z - 0.1f), Quaternion.identity) as GameObject);
-			weeds[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(lista[idx])] = (1 as System.Object);
+			weeds[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(lista[idx])] = 1;
 			lista.RemoveAt(idx);
 			ierburi += 1;
 		}
