@@ -239,15 +239,13 @@ public class joc : MonoBehaviour
 		fructe[3].transform.localScale = new Vector3(latura, latura, 1f);
 		fructe[4].transform.localScale = new Vector3(latura, latura, 1f);
 		{
-			float value = 9 * latura;
 			Vector3 scale = Level_completed.transform.localScale;
-			scale.y = value;
+			scale.y = 9 * latura;
 			Level_completed.transform.localScale = scale;
 		}
 		{
-			float value = 7.5f * latura;
 			Vector3 scale = Level_completed.transform.localScale;
-			scale.x = value;
+			scale.x = 7.5f * latura;
 			Level_completed.transform.localScale = scale;
 		}
 		for (int i = 0; i < s; i += 1)
@@ -276,22 +274,19 @@ public class joc : MonoBehaviour
 		}
 		{
 			// The floor sits at the bottom edge of the board, which is centred on the origin.
-			float value = (-l) / 2f * latura;
 			Vector3 pos = Podea.transform.position;
-			pos.y = value;
+			pos.y = (-l) / 2f * latura;
 			Podea.transform.position = pos;
 		}
 		Fundal.renderer.material.mainTextureScale = new Vector2(c, l);
 		{
-			float value = c * latura;
 			Vector3 scale = Fundal.transform.localScale;
-			scale.x = value;
+			scale.x = c * latura;
 			Fundal.transform.localScale = scale;
 		}
 		{
-			float value = l * latura;
 			Vector3 scale = Fundal.transform.localScale;
-			scale.y = value;
+			scale.y = l * latura;
 			Fundal.transform.localScale = scale;
 		}
 		Fundal.isStatic = true;
@@ -412,8 +407,7 @@ public class joc : MonoBehaviour
 						}
 						// Swapping the targets sends both pieces back; nuebun marks that they are
 						// returning.
-						Vector3 aux = default(Vector3);
-						aux = t1;
+						Vector3 aux = t1;
 						t1 = t2;
 						t2 = aux;
 						nuebun = true;
@@ -741,12 +735,10 @@ public class joc : MonoBehaviour
 				{
 					for (int k = i; k < l - 1; k += 1)
 					{
-						int aux = default(int);
-						aux = m[k, j2];
+						int aux = m[k, j2];
 						m[k, j2] = m[k + 1, j2];
 						m[k + 1, j2] = aux;
-						GameObject aux2 = null;
-						aux2 = matrice[k, j2];
+						GameObject aux2 = matrice[k, j2];
 						matrice[k, j2] = matrice[k + 1, j2];
 						matrice[k + 1, j2] = aux2;
 					}
@@ -870,15 +862,11 @@ public class joc : MonoBehaviour
 	/// </summary>
 	public virtual GameObject ia_fruct(int nr)
 	{
-		int i = default(int);
-		int j = default(int);
 		if (nr == 0)
 		{
-			i = 0;
-			for (; i < s; i += 1)
+			for (int i = 0; i < s; i += 1)
 			{
-				j = 0;
-				for (; j < s; j += 1)
+				for (int j = 0; j < s; j += 1)
 				{
 					if (fruct0[i, j].transform.position.x > 6)
 					{
@@ -890,11 +878,9 @@ public class joc : MonoBehaviour
 		}
 		else if (nr == 1)
 		{
-			i = 0;
-			for (; i < s; i += 1)
+			for (int i = 0; i < s; i += 1)
 			{
-				j = 0;
-				for (; j < s; j += 1)
+				for (int j = 0; j < s; j += 1)
 				{
 					if (fruct1[i, j].transform.position.y <= -6)
 					{
@@ -906,11 +892,9 @@ public class joc : MonoBehaviour
 		}
 		else if (nr == 2)
 		{
-			i = 0;
-			for (; i < s; i += 1)
+			for (int i = 0; i < s; i += 1)
 			{
-				j = 0;
-				for (; j < s; j += 1)
+				for (int j = 0; j < s; j += 1)
 				{
 					if (fruct2[i, j].transform.position.x <= -6)
 					{
@@ -922,11 +906,9 @@ public class joc : MonoBehaviour
 		}
 		else
 		{
-			i = 0;
-			for (; i < s; i += 1)
+			for (int i = 0; i < s; i += 1)
 			{
-				j = 0;
-				for (; j < s; j += 1)
+				for (int j = 0; j < s; j += 1)
 				{
 					if (fruct3[i, j].transform.position.y >= 6)
 					{
@@ -946,15 +928,11 @@ public class joc : MonoBehaviour
 	/// </summary>
 	public virtual int pune_inapoi(int nr, GameObject fr)
 	{
-		int i = default(int);
-		int j = default(int);
 		if (nr == 0)
 		{
-			i = 0;
-			for (; i < s; i += 1)
+			for (int i = 0; i < s; i += 1)
 			{
-				j = 0;
-				for (; j < s; j += 1)
+				for (int j = 0; j < s; j += 1)
 				{
 					if (fruct0[i, j].Equals(fr))
 					{
@@ -966,11 +944,9 @@ public class joc : MonoBehaviour
 		}
 		else if (nr == 1)
 		{
-			i = 0;
-			for (; i < s; i += 1)
+			for (int i = 0; i < s; i += 1)
 			{
-				j = 0;
-				for (; j < s; j += 1)
+				for (int j = 0; j < s; j += 1)
 				{
 					if (fruct1[i, j].Equals(fr))
 					{
@@ -982,11 +958,9 @@ public class joc : MonoBehaviour
 		}
 		else if (nr == 2)
 		{
-			i = 0;
-			for (; i < s; i += 1)
+			for (int i = 0; i < s; i += 1)
 			{
-				j = 0;
-				for (; j < s; j += 1)
+				for (int j = 0; j < s; j += 1)
 				{
 					if (fruct2[i, j].Equals(fr))
 					{
@@ -998,11 +972,9 @@ public class joc : MonoBehaviour
 		}
 		else
 		{
-			i = 0;
-			for (; i < s; i += 1)
+			for (int i = 0; i < s; i += 1)
 			{
-				j = 0;
-				for (; j < s; j += 1)
+				for (int j = 0; j < s; j += 1)
 				{
 					if (fruct3[i, j].Equals(fr))
 					{
@@ -1105,16 +1077,14 @@ public class joc : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator obiective()
 	{
-		float sc = 8 * latura;
 		{
 			Vector3 scale = Obiectiv.transform.localScale;
-			scale.x = sc;
+			scale.x = 8 * latura;
 			Obiectiv.transform.localScale = scale;
 		}
-		float sc1 = 4 * latura;
 		{
 			Vector3 scale = Obiectiv.transform.localScale;
-			scale.y = sc1;
+			scale.y = 4 * latura;
 			Obiectiv.transform.localScale = scale;
 		}
 		Obiectiv.renderer.material.SetColor("_Color", new Color(0.54901963f, 0.54901963f, 0.54901963f, 1f));
@@ -1132,9 +1102,8 @@ public class joc : MonoBehaviour
 			}
 			else
 			{
-				float x = Obiectiv.transform.position.x + 0.5f;
 				Vector3 pos = Obiectiv.transform.position;
-				pos.x = x;
+				pos.x += 0.5f;
 				Obiectiv.transform.position = pos;
 			}
 		}
@@ -1152,9 +1121,8 @@ public class joc : MonoBehaviour
 		for (; ; )
 		{
 			yield return new WaitForSeconds(0.01f);
-			float x = Obiectiv.transform.position.x - 0.5f;
 			Vector3 pos = Obiectiv.transform.position;
-			pos.x = x;
+			pos.x -= 0.5f;
 			Obiectiv.transform.position = pos;
 			if (Obiectiv.transform.position.x <= -7)
 			{
@@ -1175,13 +1143,11 @@ public class joc : MonoBehaviour
 		{
 			// Each call widens the bar by 0.045 and moves it 0.09 to the right, so its left edge
 			// stays fixed; 22 calls fill it.
-			float scaleX = (Completat.transform.localScale.x + 0.045f);
 			Vector3 scale = Completat.transform.localScale;
-			scale.x = scaleX;
+			scale.x += 0.045f;
 			Completat.transform.localScale = scale;
-			float posX = Completat.transform.position.x + 0.09f;
 			Vector3 pos = Completat.transform.position;
-			pos.x = posX;
+			pos.x += 0.09f;
 			Completat.transform.position = pos;
 			if (puncte < 22)
 			{
@@ -1212,16 +1178,14 @@ public class joc : MonoBehaviour
 				puncte = 0;
 				poti_sa_trec = false;
 				conditie_cos -= 1;
-				float scaleInitial = complet_scale_initial;
 				{
 					Vector3 resetScale = Completat.transform.localScale;
-					resetScale.x = scaleInitial;
+					resetScale.x = complet_scale_initial;
 					Completat.transform.localScale = resetScale;
 				}
-				float xInitial = complet_xinitial;
 				{
 					Vector3 resetPos = Completat.transform.position;
-					resetPos.x = xInitial;
+					resetPos.x = complet_xinitial;
 					Completat.transform.position = resetPos;
 				}
 			}
@@ -1313,11 +1277,9 @@ public class joc : MonoBehaviour
 	/// </summary>
 	public virtual bool clear()
 	{
-		int i = default(int);
 		if (conditie_weeds > 0)
 		{
-			i = 0;
-			for (; i < locuri_weeds.Length; i += 1)
+			for (int i = 0; i < locuri_weeds.Length; i += 1)
 			{
 				if (!(locuri_weeds[i] == null))
 				{
@@ -1329,16 +1291,12 @@ public class joc : MonoBehaviour
 		Scor.SetActive(false);
 		conditie_timp = -1;
 		Timp.SetActive(false);
-		int k;
-		float podeaY = -4 * latura;
 		Vector3 podeaPos = Podea.transform.position;
-		podeaPos.y = podeaY;
+		podeaPos.y = -4 * latura;
 		Podea.transform.position = podeaPos;
-		i = 0;
-		for (; i < l; i += 1)
+		for (int i = 0; i < l; i += 1)
 		{
-			k = 0;
-			for (; k < c; k += 1)
+			for (int k = 0; k < c; k += 1)
 			{
 				if (!(matrice[i, k] == null))
 				{
@@ -1377,9 +1335,9 @@ public class joc : MonoBehaviour
 		{
 			idx = UnityEngine.Random.Range(0, lista.length);
 			poz = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(lista[idx]);
-			locuri_weeds[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(lista[idx])] = (Instantiate(fructe[4], new Vector3(matrice[poz / c, poz - (poz / c * c)].transform.position.x, matrice[poz / c, poz - (poz / c * c)].transform.position.y, matrice[poz / c, poz - (poz / c * c)].transform.position.z - 0.1f), Quaternion.identity) as GameObject);
-			Particle_buruieni[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(lista[idx])] = (Instantiate(P_buruieni, new Vector3(matrice[poz / c, poz - (poz / c * c)].transform.position.x, matrice[poz / c, poz - (poz / c * c)].transform.position.y, matrice[poz / c, poz - (poz / c * c)].transform.position.z - 0.1f), Quaternion.identity) as GameObject);
-			weeds[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(lista[idx])] = 1;
+			locuri_weeds[poz] = (Instantiate(fructe[4], new Vector3(matrice[poz / c, poz % c].transform.position.x, matrice[poz / c, poz % c].transform.position.y, matrice[poz / c, poz % c].transform.position.z - 0.1f), Quaternion.identity) as GameObject);
+			Particle_buruieni[poz] = (Instantiate(P_buruieni, new Vector3(matrice[poz / c, poz % c].transform.position.x, matrice[poz / c, poz % c].transform.position.y, matrice[poz / c, poz % c].transform.position.z - 0.1f), Quaternion.identity) as GameObject);
+			weeds[poz] = 1;
 			lista.RemoveAt(idx);
 			ierburi += 1;
 		}
