@@ -39,7 +39,7 @@ IEnumerator next_level ()
 	GameObject Obj;
 	// Runs after Start raised NIVEL, so this finds the map object named for the newly unlocked
 	// level.
-	Obj = GameObject.Find(PlayerPrefs.GetInt("NIVEL").ToString()) as GameObject;
+	Obj = GameObject.Find(PlayerPrefs.GetInt("NIVEL").ToString());
 	vec = Obj.transform.position;
 	Animatie.transform.position = new Vector3 (vec.x , vec.y , -5);
 	yield return new WaitForSeconds(1);
@@ -48,7 +48,7 @@ IEnumerator next_level ()
 	Obj.renderer.material.SetTexture("_MainTex",(img_cos_plin));
 	yield return new WaitForSeconds(1);
 	if (PlayerPrefs.GetInt("SUNETE") == 1) audio.PlayOneShot(sunet_woosh);
-	Obj = GameObject.Find((PlayerPrefs.GetInt("NIVEL")+1).ToString()) as GameObject;
+	Obj = GameObject.Find((PlayerPrefs.GetInt("NIVEL")+1).ToString());
 	// Grey 140/255 on all channels with full alpha marks the next map entry.
 	Obj.renderer.material.SetColor("_Color", new Color(140.0f/255.0f , 140.0f/255.0f , 140.0f/255.0f ,255.0f/255.0f));
 	yield return new WaitForSeconds(1);
@@ -65,7 +65,7 @@ IEnumerator last_level ()
 	if (PlayerPrefs.GetInt("SUNETE") == 1)audio.PlayOneShot(sunet_stelute);
 	// NIVEL was not raised on this path, so NIVEL+1 names the map object for the level just
 	// finished.
-	Obj = GameObject.Find((PlayerPrefs.GetInt("NIVEL")+1).ToString()) as GameObject;
+	Obj = GameObject.Find((PlayerPrefs.GetInt("NIVEL")+1).ToString());
 	vec = Obj.transform.position;
 	Animatie.transform.position = new Vector3 (vec.x , vec.y , -5);
 	Animatie.SetActive(true);
