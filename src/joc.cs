@@ -96,7 +96,7 @@ public class joc : MonoBehaviour
 
 	public RaycastHit hit;
 
-	public object ray;
+	public Ray ray;
 
 	public GameObject atins1;
 
@@ -359,7 +359,7 @@ public class joc : MonoBehaviour
 				if (gata == true)
 				{
 					ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-					if (Physics.Raycast((Ray)ray, out hit) && !(hit.collider.name == "Podea") && !(hit.collider.name == "OK") && hit.collider != null)
+					if (Physics.Raycast(ray, out hit) && !(hit.collider.name == "Podea") && !(hit.collider.name == "OK") && hit.collider != null)
 					{
 						if (atins1 != null && !(atins1 == hit.collider.gameObject))
 						{
@@ -434,7 +434,7 @@ public class joc : MonoBehaviour
 					ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 					// Only a piece within 0.8 units of the first one can be chosen, which limits
 					// the choice to direct neighbours.
-					if (Physics.Raycast((Ray)ray, out hit) && !(hit.collider.name == "Podea") && !(hit.collider == null) && !((hit.collider.gameObject) == atins1) && !(Vector3.Distance(t1, hit.collider.transform.position) > 0.8f))
+					if (Physics.Raycast(ray, out hit) && !(hit.collider.name == "Podea") && !(hit.collider == null) && !((hit.collider.gameObject) == atins1) && !(Vector3.Distance(t1, hit.collider.transform.position) > 0.8f))
 					{
 						if (PlayerPrefs.GetInt("SUNETE") != 0)
 						{

@@ -5,7 +5,7 @@ using System.Collections;
 public class scenarii : MonoBehaviour {
 	public AudioClip sunet_buton;
 	public RaycastHit hit;
-	public object ray;
+	public Ray ray;
 	public GameObject Next_scenario;
 	public int scenariu_selectat;
 	public GameObject Previous;
@@ -25,7 +25,7 @@ public class scenarii : MonoBehaviour {
 
 		if (Input.GetMouseButtonDown(0)){
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-			if (Physics.Raycast((Ray) ray, out hit))
+			if (Physics.Raycast(ray, out hit))
 				if(!hit.collider.name.Equals("Next_scenario") && !hit.collider.name.Equals("Previous")){
 					if (PlayerPrefs.GetInt("SUNETE")==1)
 						AudioSource.PlayClipAtPoint(sunet_buton, new Vector3 (0,0,0));			
